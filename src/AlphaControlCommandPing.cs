@@ -96,10 +96,10 @@ namespace AlphaControlAgent
         {
             // Status moves to in-progress before the agent check, so an uninitialised agent ends
             // as an error rather than staying pending.
-            status = AlphaControlCommandPerformer.PerformerStatus.execution_in_progress;
+            status = PerformerStatus.execution_in_progress;
             if (agent == null)
             {
-                status = AlphaControlCommandPerformer.PerformerStatus.ended_with_error;
+                status = PerformerStatus.ended_with_error;
                 return;
             }
             try
@@ -111,10 +111,10 @@ namespace AlphaControlAgent
             catch (Exception e)
             {
                 _logger.ErrorException("performing change timer command", e);
-                status = AlphaControlCommandPerformer.PerformerStatus.ended_with_error;
+                status = PerformerStatus.ended_with_error;
                 return;
             }
-            status = AlphaControlCommandPerformer.PerformerStatus.ended_successfully;
+            status = PerformerStatus.ended_successfully;
         }
 
     }
